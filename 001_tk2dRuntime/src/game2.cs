@@ -1,0 +1,485 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Runs one round of the balloon game: sets of three balloons float by until requiredSet balloons
+/// carrying numOfset items have been sent, then the popped count is shown and spoken.
+/// </summary>
+public class game2 : MonoBehaviour
+{
+    public List<int> num = new List<int>();
+
+    public List<int> finalTwonum = new List<int>();
+
+    public Sprite[] images;
+
+    public bool isFaris = true;
+
+    public GameObject[] prefebList;
+
+    public List<int> imageNumbers = new List<int>();
+
+    public float m_eachBallonInterval;
+
+    public float[] ballonPointsX;
+
+    public float[] ballonPointsY;
+
+    public float[] ballonPointsX1;
+
+    public float[] ballonPointsY1;
+
+    public int numOfset;
+
+    public int numOfsetCount;
+
+    public int requiredSet;
+
+    public int count;
+
+    private float delay;
+
+    public float delayTime;
+
+    public bool runFunctionAgain;
+
+    private int opt;
+
+    private int targetballon;
+
+    private int setBallonCount;
+
+    public int bubblepoped;
+
+    public tk2dTextMesh title;
+
+    public tk2dTextMesh bubblePopedText;
+
+    public GameObject textObj;
+
+    public float speed;
+
+    public bool runAnimation;
+
+    public Transform textObjTransform;
+
+    public static int ballonCount;
+
+    public int imageNumberCount;
+
+    public GameObject bubblesObject;
+
+    private float layer_z = -0.1f;
+
+    public AudioClip[] gameAudioClip;
+
+    public AudioSource gameAudioSource;
+
+    public GameObject HeadingText;
+
+    public float intervalBetweenEachSet;
+
+    public ParticleSystem bubbles;
+
+    public GameObject farisAnimation;
+
+    public GameObject noorAnimation;
+
+    public AudioClip[] aClip;
+
+    public Sprite[] ballonList;
+
+    private int ballonIndex;
+
+    private void OnEnable()
+    {
+        intervalBetweenEachSet = 1f;
+        Prime31.FlurryAnalytics.logEvent("User started the game, pop balloon with X number items");
+        controller.s_instance.ChangeBackGround("newbeach");
+        controller.s_instance.EnableCharacter("noor");
+        bubblesObject.SetActive(false);
+        bubblesObject.GetComponent<BubbleGenration>().isFaris = isFaris;
+        // Target item count is 1 to 5, since Random.Range with ints excludes the upper bound.
+        numOfset =  UnityEngine.Random.Range(1, 6);
+        this.setBallonCount = 0;
+        ballonCount = 1;
+        this.count = 0;
+        // Number of correct balloons to send, 4 to 7; the game ends only once numOfsetCount
+        // reaches exactly this value.
+        this.requiredSet = UnityEngine.Random.Range(4, 8);
+        this.opt = 1;
+        numOfsetCount = 0;
+        layer_z = -0.1f;
+        bubblepoped = 0;
+        title.text = this.numOfset.ToString();
+        bubblePopedText.text = bubblepoped.ToString();
+        textObj.transform.localPosition = new Vector3(-0.8343816f, 0.8059172f, 0f);
+        textObj.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
+        runAnimation = false;
+        controller.s_instance.HideHomeButton(true);
+        // Starts the intro chain: Voice1, then Voice2 speaks the target number, then init starts
+        // spawning.
+        base.Invoke("Voice1", 1.5f);
+    }
+
+    private void Voice1()
+    {
+        gameAudioSource.clip = gameAudioClip[0];
+        gameAudioSource.pitch = 1f;
+        gameAudioSource.Play();
+        // Waits for the clip to finish plus 0.2 s before speaking the number.
+        base.Invoke("Voice2", gameAudioClip[0].length + 0.2f);
+
+    }
+
+    private void Voice2()
+    {
+        gameAudioSource.Stop();
+        SoundManager.m_instance.ArabicNumberVoice(numOfset, 1);
+        Invoke("init", 1f);
+    }
+
+    private void OnDisable()
+    {
+        if (HeadingText != null)
+        {
+            HeadingText.SetActive(false);
+        }
+        if (bubblesObject != null)
+        {
+            this.bubblesObject.SetActive(false);
+        }
+        bubbles.Stop();
+        if (farisAnimation != null)
+        {
+            this.farisAnimation.SetActive(false);
+        }
+        if (noorAnimation != null)
+        {
+            this.noorAnimation.SetActive(false);
+        }
+        // Both lists must be emptied here, because intializeNumberList and finaltwoNumber only
+        // append, so a later OnEnable would otherwise stack onto old values.
+        this.resetNumberList();
+        this.count = 0;
+        this.opt = 1;
+        // Cancels every pending Invoke and InvokeRepeating on this component so no voice or spawn
+        // fires after the game is hidden.
+        base.CancelInvoke();
+        int childCount = base.transform.childCount;
+        // Iterates backwards so the index stays valid while children are destroyed.
+        for (int i = childCount - 1; i >= 0; i--)
+        {
+            GameObject gameObject = base.transform.GetChild(i).gameObject;
+            if (gameObject.name == "ballon")
+            {
+                Destroy(gameObject);
+            }
+        }
+        if (textObj.GetComponent<iTween>() != null)
+        {
+            Destroy(textObj.GetComponent<iTween>());
+        }
+    }
+
+    private void Update()
+    {
+        // Set by intializationFunction after each set of three; the list is rebuilt before init so
+        // finaltwoNumber draws from a fresh pool.
+        if (runFunctionAgain)
+        {
+            runFunctionAgain = false;
+            this.resetNumberList();
+            init();
+        }
+        if (runAnimation)
+        {
+            textObj.transform.localPosition = Vector3.MoveTowards(textObj.transform.localPosition, new Vector3(0f, 0f, 0f), Time.deltaTime * speed);
+            // Exact float comparison works because MoveTowards lands exactly on the target once
+            // within one step.
+            if (textObj.transform.localPosition.x == 0f)
+            {
+                if (textObj.transform.localPosition.y == 0f)
+                {
+                    runAnimation = false;
+                }
+            }
+            // Called every frame while runAnimation is true, so scalingFunction is scheduled many
+            // times over; each call restarts the scale tween and schedules endGameTwo again.
+            base.Invoke("scalingFunction", 1.5f);
+        }
+    }
+
+    private void init()
+    {
+        this.intializeNumberList(this.numOfset);
+        // opt odd draws 2 distractor counts (one balloon in the set is correct), opt even draws 3
+        // (the whole set is distractors).
+        this.finaltwoNumber(this.opt % 2);
+        // Position 1 or 2 within the set of three holds the correct balloon; position 3 never
+        // does.
+        this.targetballon = UnityEngine.Random.Range(1, 3);
+        this.imageNumberCount = 0;
+        // Three item pictures for the three balloons of this set, taken from images indices 0 to
+        // 10.
+        this.imageNumbers = MathX.GenrateTheRandomList(0, 11, 3);
+        base.Invoke("run", 0.5f);
+    }
+
+    private void intializeNumberList(int notincludedNum)
+    {
+        // Pool of counts 1 to 6 without the target; e.g. target 3 gives {1,2,4,5,6}.
+        for (int i = 1; i < 7; i++)
+        {
+            if (i != notincludedNum)
+            {
+                this.num.Add(i);
+            }
+        }
+    }
+
+    private void finaltwoNumber(int reqNum)
+    {
+        if (reqNum == 1)
+        {
+            reqNum = 2;
+        }
+        else if (reqNum == 0)
+        {
+            reqNum = 3;
+        }
+        // Draws without replacement, so distractor counts within a set never repeat; the 5-entry
+        // pool always covers the at most 3 draws.
+        for (int i = 0; i < reqNum; i++)
+        {
+            int index =  UnityEngine.Random.Range(0, this.num.Count);
+            this.finalTwonum.Add(this.num[index]);
+            this.num.RemoveAt(index);
+        }
+        this.finalTwonum.Sort();
+    }
+
+    private void resetNumberList()
+    {
+        this.finalTwonum.Clear();
+        this.num.Clear();
+    }
+
+    private void run()
+    {
+        // First balloon after intervalBetweenEachSet (1 s at start, 0.1 s for later sets), then
+        // one every m_eachBallonInterval.
+        base.InvokeRepeating("intializationFunction", this.intervalBetweenEachSet, this.m_eachBallonInterval);
+    }
+
+    private void intializationFunction()
+    {
+        this.count++;
+        // Calls 1 to 3 make a balloon; the fourth call closes the set.
+        if (this.count < 4)
+        {
+            GameObject gameObject;
+            GameObject gameObject2;
+            // Only odd sets contain a correct balloon, so every other set is all distractors.
+            if (this.opt % 2 == 1 && this.count == this.targetballon)
+            {
+                gameObject = this.ballonMaking(1);
+                gameObject2 = this.setMaking(1);
+                this.numOfsetCount++;
+            }
+            else
+            {
+                gameObject = this.ballonMaking(0);
+                gameObject2 = this.setMaking(0);
+            }
+            // Item group is parented to the inner "ballon" child so it moves and is destroyed with
+            // the tapped sprite.
+            gameObject2.transform.parent = gameObject.transform.FindChild("ballon").transform;
+            gameObject2.transform.localPosition = new Vector3(0.02568482f, 0.01290965f, -0.2f);
+            gameObject2.transform.localScale = new Vector3(0.55f, 0.555f, 1f);
+            this.imageNumberCount++;
+        }
+        else if (this.numOfsetCount != this.requiredSet)
+        {
+            base.CancelInvoke();
+            this.count = 0;
+            this.opt++;
+            this.runFunctionAgain = true;
+            this.setBallonCount = 0;
+            // Later sets follow the previous one almost at once.
+            intervalBetweenEachSet = 0.1f;
+        }
+        else
+        {
+            base.CancelInvoke();
+            base.Invoke("textAnimationRun", 4f);
+
+        }
+    }
+
+    private GameObject ballonMaking(int i)
+    {
+        GameObject gameObject = Instantiate(this.prefebList[0]) as GameObject;
+        // Alternates between two spawn spots; scalingGame2.OnEnable reads ballonCount to pick its
+        // matching move target, which works because Instantiate runs OnEnable before the increment
+        // below.
+        if (ballonCount % 2 == 1)
+        {
+            gameObject.transform.localPosition = new Vector3(1.129685f, -0.6654354f, this.layer_z);
+        }
+        else
+        {
+            gameObject.transform.localPosition = new Vector3(1.32f, -0.8188497f, this.layer_z);
+        }
+        ballonCount++;
+        gameObject.transform.parent = base.gameObject.transform;
+        gameObject.transform.parent = base.gameObject.transform;
+        gameObject.transform.gameObject.name = "ballon";
+        // Length - 1 as exclusive bound means the last point is never chosen; Y1 only supplies the
+        // length, while ballonPointsY and ballonPointsX must be at least as long.
+        int num = UnityEngine.Random.Range(0, this.ballonPointsY1.Length - 1);
+        gameObject.GetComponent<scalingGame2>().y = this.ballonPointsY[num];
+        gameObject.GetComponent<scalingGame2>().x2 = this.ballonPointsX[num];
+        gameObject.GetComponent<scalingGame2>().interval = 0.5f;
+        gameObject.GetComponent<scalingGame2>().scalingfac = 2f;
+        gameObject.GetComponent<scalingGame2>().animationfinishTime = UnityEngine.Random.Range(8f, 10f);
+        gameObject.transform.FindChild("ballon").gameObject.GetComponent<tapObject>().target = base.gameObject;
+        gameObject.transform.FindChild("ballon").GetComponent<SpriteRenderer>().sprite = this.ballonList[ballonIndex % 3];
+        ballonIndex++;
+        if (i == 1)
+        {
+            gameObject.GetComponent<scalingGame2>().rightOne = true;
+        }
+        else
+        {
+            gameObject.GetComponent<scalingGame2>().rightOne = false;
+        }
+        // Each new balloon sits 0.1 closer to the camera, so later ones draw on top.
+        this.layer_z -= 0.1f;
+        return gameObject;
+    }
+
+    private GameObject setMaking(int i)
+    {
+        GameObject gameObject;
+        if (i != 1)
+        {
+            // Distractor prefab index equals its item count, so prefebList[1..6] must hold groups
+            // of 1 to 6 items; setBallonCount walks finalTwonum in its sorted order.
+            gameObject = (Instantiate(this.prefebList[this.finalTwonum[this.setBallonCount]]) as GameObject);
+            this.setBallonCount++;
+        }
+        else
+        {
+            // Correct balloon uses the prefab with exactly numOfset items.
+            gameObject = (Instantiate(this.prefebList[this.numOfset]) as GameObject);
+        }
+        // imageNumberCount runs 0 to 2 within a set and is reset in init, matching the three
+        // entries of imageNumbers.
+        gameObject.GetComponent<spriteFilling>().img = this.images[this.imageNumbers[this.imageNumberCount]];
+        gameObject.GetComponent<spriteFilling>().setImages();
+        return gameObject;
+
+    }
+
+    /// <summary>
+    /// Called with the tapped inner "ballon"; its parent holds scalingGame2 and is the object
+    /// destroyed on a right pick.
+    /// </summary>
+    public void gameObjectTouch(GameObject go)
+    {
+        if (!go.transform.parent.GetComponent<scalingGame2>().rightOne)
+        {
+            // A wrong pick only pulses the balloon and does not change the score.
+            iTween.ScaleFrom(go.transform.parent.gameObject, iTween.Hash(new object[]
+			{
+				"x",
+				1.35f,
+				"y",
+				1.35,
+				"time",
+				0.5f
+			}));
+            SoundManager.m_instance.BubbleWrong();
+        }
+        else
+        {
+            controller.s_instance.RunBubblePop(go.transform.parent.transform.localPosition);
+            SoundManager.m_instance.BubbleRight();
+            SoundManager.m_instance.RightAudioClip(4);
+            Destroy(go.transform.parent.gameObject);
+            bubblepoped++;
+            bubblePopedText.text = bubblepoped.ToString();
+        }
+        
+    }
+
+    public void textAnimationRun()
+    {
+        runAnimation = true;
+        base.CancelInvoke();
+    }
+
+    public void scalingFunction()
+    {
+
+        controller.s_instance.HideHomeButton(false);
+        bubblesObject.SetActive(false);
+        // endGameTwo is reached through both oncomplete and the 1.5 s Invoke; the CancelInvoke at
+        // its start drops pending copies from the repeated scheduling.
+        iTween.ScaleTo(textObj, iTween.Hash(new object[]
+		{
+			"x",
+			0.3f,
+			"y",
+			0.3f,
+			"time",
+			2f,
+			"oncomplete",
+			"endGameTwo"
+		}));
+        Invoke("endGameTwo",1.5f);
+    }
+    public void endGameTwo()
+    {
+        CancelInvoke("endGameTwo");
+        // aClip[n-1] is the clip for n popped balloons, so aClip needs at least as many entries as
+        // the most correct balloons that can be sent (up to 7); zero pops skip the audio.
+        if (bubblepoped > 0)
+        {
+            gameAudioSource.Stop();
+            gameAudioSource.clip = aClip[bubblepoped - 1];
+            gameAudioSource.pitch = 1f;
+            gameAudioSource.Play();
+            base.Invoke("endGame4", aClip[bubblepoped - 1].length + 0.5f);
+        }
+        else
+        {
+            endGame4();
+        }
+    }
+
+    private void endGame2()
+    {
+        gameAudioSource.Stop();
+        base.CancelInvoke("endGame2");
+        SoundManager.m_instance.ArabicNumberVoice(this.bubblepoped, 1f);
+        base.Invoke("endGame4", 2f);
+    }
+
+    private void endGame3()
+    {
+        base.CancelInvoke("endGame3");
+        gameAudioSource.Stop();
+        gameAudioSource.clip = gameAudioClip[2];
+        gameAudioSource.pitch = 1.4f;
+        gameAudioSource.Play();
+        base.Invoke("endGame4", gameAudioClip[2].length);
+    }
+
+    private void endGame4()
+    {
+        controller.s_instance.GameEndcondion();
+    }
+}

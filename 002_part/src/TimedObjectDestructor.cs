@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+[System.Serializable]
+public partial class TimedObjectDestructor : UnityEngine.MonoBehaviour
+{
+    public TimedObjectDestructor():base()
+    {
+        timeOut = (1f);
+    }
+    public virtual void Awake()
+    {
+        // The delay is read once here; later changes to timeOut have no effect.
+        Invoke("DestroyNow", timeOut);
+    }
+    public virtual void DestroyNow()
+    {
+        if(detachChildren)
+        {
+            // Released children survive the destroy below.
+            transform.DetachChildren();
+        }
+        UnityEngine.Object.DestroyObject(gameObject);
+    }
+    public virtual void Main()
+    {
+    }
+}
