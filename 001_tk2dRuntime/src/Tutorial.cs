@@ -190,8 +190,8 @@ public class Tutorial : MonoBehaviour
         SoundManager.m_instance.ObjectsAppeared(1, 1f);
         this.soundDelegate.Invoke(this.fno, this.pitch);
         // Next appears with the first object, so the child can skip ahead before counting ends;
-        // not shown for 1.
-        if (this.fno == 1 && this.TotalNumber != 1)
+        // not shown for 10, the last number.
+        if (this.fno == 1 && this.TotalNumber != 10)
         {
             Debug.Log(" i am in number ");
             this.nextButton.SetActive(true);

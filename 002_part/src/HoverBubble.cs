@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public partial class HoverBubble : UnityEngine.MonoBehaviour
 {
+    public bool floatup;
+    public float speed;
     public HoverBubble():base()
     {
     }

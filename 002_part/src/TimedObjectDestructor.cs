@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public partial class TimedObjectDestructor : UnityEngine.MonoBehaviour
 {
+    public float timeOut;
+    public bool detachChildren;
     public TimedObjectDestructor():base()
     {
         timeOut = (1f);
