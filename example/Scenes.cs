@@ -32,6 +32,7 @@ public static class Scenes
 		var go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localScale = Vector3.one;
 		return go;
 	}
 

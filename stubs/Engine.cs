@@ -223,7 +223,7 @@ namespace UnityEngine
 				for (Type t = pair.Key.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (f.IsNotSerialized || (t.Assembly != typeof(Object).Assembly && !f.IsPublic)) continue;
+						if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || (t.Assembly != typeof(Object).Assembly && !f.IsPublic)) continue;
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 					}
 			}
