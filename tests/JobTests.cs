@@ -119,7 +119,7 @@ public class JobTests
 	public void JoiningTheDotsInOrderClosesTheShapeAndShowsThePicture()
 	{
 		Play.Start("game");
-		Play.Run("set controller gameId 6", "send controller startGameButtonPressed", "wait 12");
+		Play.Run("set controller gameId 6", "send controller startGameButtonPressed", "wait 12.5");
 		Transform points = Play.Find("fish").transform.FindChild("points");
 		Vector3[] dots = Enumerable.Range(0, points.childCount).Select(i => points.GetChild(i).position).ToArray();
 		var strokes = new List<string> { Play.At("down", dots[0]) };
