@@ -69,13 +69,12 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
 			Vector3 scale = transform.lossyScale;
-			Vector3 middle = transform.position + Vector3.Scale(scale, center);
+			Vector3 middle = transform.position;
 			Vector3 half = Vector3.Scale(scale, size) / 2f;
 			half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
 			min = middle - half;
@@ -90,13 +89,12 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset;
 		public Vector2 size = new Vector2(1f, 1f);
 
 		public override bool OverlapPoint(Vector2 point)
 		{
 			Vector3 scale = transform.lossyScale;
-			Vector3 middle = transform.position + Vector3.Scale(scale, offset);
+			Vector3 middle = transform.position;
 			return Math.Abs(point.x - middle.x) <= Math.Abs(size.x * scale.x) / 2f && Math.Abs(point.y - middle.y) <= Math.Abs(size.y * scale.y) / 2f;
 		}
 	}
@@ -251,10 +249,7 @@ namespace UnityEngine
 		public int GetInteger(string name) { return integers.TryGetValue(name, out int value) ? value : 0; }
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AnimationClip : Object { }
 
 	public class ParticleSystem : Component
 	{

@@ -7,11 +7,11 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-	public enum LineType { Continuous, Discrete }
+	public enum LineType { Continuous }
 
-	public enum Joins { Weld, Fill, None }
+	public enum Joins { Weld }
 
-	public enum EndCap { Front, Back, Both, Mirror, None }
+	public enum EndCap { Back, Mirror }
 
 	public class VectorLine
 	{

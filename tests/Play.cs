@@ -23,6 +23,7 @@ static class Play
 	{
 		int from = Output.Count;
 		foreach (string line in lines) Commands.Run(line);
+		Assert.DoesNotContain(Output, l => l.StartsWith("exception:"));
 		return Output.GetRange(from, Output.Count - from);
 	}
 
