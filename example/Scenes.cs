@@ -287,7 +287,7 @@ public static class Scenes
 		game.indianNumber = Sprites("", 11);
 		game.sketches = new[]
 		{
-			Drawing(slot, "fish", new[] { -0.9f, 0.3f, -0.3f, 0.6f, 0.4f, 0.5f, 0.8f, -0.1f, 0f, -0.4f }),
+			Drawing(slot, "fish", dotsXY),
 			Drawing(slot, "star", new[] { 0f, 0.7f, 0.4f, -0.5f, -0.6f, 0.2f, 0.6f, 0.2f, -0.4f, -0.5f, 0.1f, -0.8f }),
 		};
 		game.mat = new Material();
