@@ -19,12 +19,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Host.objects.ToArray())
-				{
-					Camera camera = go.GetComponent<Camera>();
-					if (camera != null && camera.enabled && go.activeInHierarchy) return camera;
-				}
-				return null;
+				List<Camera> cameras = Host.Enabled<Camera>();
+				return cameras.Count > 0 ? cameras[0] : null;
 			}
 		}
 
@@ -101,21 +97,11 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		internal static List<Collider2D> Enabled()
-		{
-			var list = new List<Collider2D>();
-			foreach (GameObject go in Host.objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider2D collider && collider.enabled) list.Add(collider);
-			return list;
-		}
-
 		/// <summary>The enabled 2D collider holding the point with the lowest z, or null.</summary>
 		public static Collider2D OverlapPoint(Vector2 point)
 		{
 			Collider2D best = null;
-			foreach (Collider2D c in Enabled())
+			foreach (Collider2D c in Host.Enabled<Collider2D>())
 				if (c.OverlapPoint(point) && (best == null || c.transform.position.z < best.transform.position.z)) best = c;
 			return best;
 		}
@@ -139,19 +125,16 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
 		{
 			var hits = new List<RaycastHit>();
-			foreach (GameObject go in Host.objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is BoxCollider box && box.enabled)
-						{
-							box.Bounds(out Vector3 min, out Vector3 max);
-							if (Enter(ray, min, max, out float distance) && distance <= maxDistance)
-							{
-								Vector3 point = ray.origin + ray.direction * distance;
-								Vector2 uv = new Vector2(max.x > min.x ? (point.x - min.x) / (max.x - min.x) : 0f, max.y > min.y ? (point.y - min.y) / (max.y - min.y) : 0f);
-								hits.Add(new RaycastHit { point = point, distance = distance, collider = box, textureCoord = uv });
-							}
-						}
+			foreach (BoxCollider box in Host.Enabled<BoxCollider>())
+			{
+				box.Bounds(out Vector3 min, out Vector3 max);
+				if (Enter(ray, min, max, out float distance) && distance <= maxDistance)
+				{
+					Vector3 point = ray.origin + ray.direction * distance;
+					Vector2 uv = new Vector2(max.x > min.x ? (point.x - min.x) / (max.x - min.x) : 0f, max.y > min.y ? (point.y - min.y) / (max.y - min.y) : 0f);
+					hits.Add(new RaycastHit { point = point, distance = distance, collider = box, textureCoord = uv });
+				}
+			}
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
 		}

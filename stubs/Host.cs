@@ -130,11 +130,7 @@ namespace UnityEngine
 				Send(pressed, "OnMouseUp");
 				pressed = null;
 			}
-			var running = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour b && b.enabled && b.live) running.Add(b);
+			List<MonoBehaviour> running = Enabled<MonoBehaviour>().FindAll(b => b.live);
 			foreach (MonoBehaviour b in running)
 				if (!b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
 				{
@@ -162,6 +158,17 @@ namespace UnityEngine
 					laterDestroys.Remove(later);
 					Object.Destroy(later.Key);
 				}
+		}
+
+		/// <summary>The enabled components of a kind on the active objects of the scene, in the order made.</summary>
+		internal static List<T> Enabled<T>() where T : Behaviour
+		{
+			var list = new List<T>();
+			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is T b && b.enabled) list.Add(b);
+			return list;
 		}
 
 		internal static void Schedule(MonoBehaviour target, string method, float time, float rate)
@@ -263,7 +270,7 @@ namespace UnityEngine
 			Vector3 world = camera.ScreenToWorldPoint(pointer);
 			GameObject best = null;
 			float nearest = float.MaxValue;
-			foreach (Collider2D c in Physics2D.Enabled())
+			foreach (Collider2D c in Enabled<Collider2D>())
 				if (c.OverlapPoint(world) && c.transform.position.z < nearest)
 				{
 					nearest = c.transform.position.z;

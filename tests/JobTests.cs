@@ -81,11 +81,7 @@ public class JobTests
 		game2 game = Play.Get<game2>("game2");
 		Assert.True(Play.WaitFor("sound: number " + game.numOfset, 5f));
 		scalingGame2 right = null;
-		for (int i = 0; i < 200 && right == null; i++)
-		{
-			Play.Run("wait 0.1");
-			right = game.GetComponentsInChildren<scalingGame2>().FirstOrDefault(b => b.rightOne && b.transform.FindChild("ballon").GetComponent<Collider2D>().enabled);
-		}
+		Assert.True(Play.Until(() => (right = game.GetComponentsInChildren<scalingGame2>().FirstOrDefault(b => b.rightOne && b.transform.FindChild("ballon").GetComponent<Collider2D>().enabled)) != null, 20f));
 		Assert.Equal("items " + game.numOfset + "(Clone)", right.transform.FindChild("ballon").GetChild(0).name);
 		List<string> said = Play.Run(Play.At("down", right.transform.position), "up");
 		Assert.Contains("sound: bubble pop", said);

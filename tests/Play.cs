@@ -41,14 +41,12 @@ static class Play
 		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2}", command, p.x, p.y);
 	}
 
-	/// <summary>Waits in steps of a tenth of a second until the line is printed, at most the seconds given.</summary>
-	public static bool WaitFor(string line, float seconds)
+	/// <summary>Waits in steps of a tenth of a second until done, at most the seconds given.</summary>
+	public static bool Until(System.Func<bool> done, float seconds)
 	{
-		for (float t = 0f; t < seconds; t += 0.1f)
-		{
-			if (Output.Contains(line)) return true;
-			Run("wait 0.1");
-		}
-		return Output.Contains(line);
+		for (float t = 0f; t < seconds && !done(); t += 0.1f) Run("wait 0.1");
+		return done();
 	}
+
+	public static bool WaitFor(string line, float seconds) { return Until(() => Output.Contains(line), seconds); }
 }

@@ -99,11 +99,7 @@ public class RuleTests
 		Play.Run("set controller gameId 2", "send controller startGameButtonPressed");
 		game2 game = Play.Get<game2>("game2");
 		scalingGame2 wrong = null;
-		for (int i = 0; i < 200 && wrong == null; i++)
-		{
-			Play.Run("wait 0.1");
-			wrong = game.GetComponentsInChildren<scalingGame2>().FirstOrDefault(b => !b.rightOne && b.GetComponent<iTween>() != null && b.transform.FindChild("ballon").GetComponent<Collider2D>().enabled);
-		}
+		Assert.True(Play.Until(() => (wrong = game.GetComponentsInChildren<scalingGame2>().FirstOrDefault(b => !b.rightOne && b.GetComponent<iTween>() != null && b.transform.FindChild("ballon").GetComponent<Collider2D>().enabled)) != null, 20f));
 		Vector3 scale = wrong.transform.localScale;
 		Assert.Equal(new[] { "sound: bubble wrong" }, Play.Run(Play.At("down", wrong.transform.position), "up"));
 		Assert.True(wrong != null);
