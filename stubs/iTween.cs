@@ -1,8 +1,8 @@
 // Stand-in for the iTween tweening library: MoveTo, ScaleTo and ScaleFrom with the keys the scripts
 // pass (x, y, time, speed, islocal/local, path, movetopath, oncomplete). Each tween is a component on
 // its object that moves linearly each frame from where the object is when it starts; when done it
-// removes itself and sends oncomplete to the object. A new tween of the same kind replaces the
-// running one, and removing the component stops it.
+// removes itself and sends oncomplete to the object, which need not have a receiver. A new tween of
+// the same kind replaces the running one, and removing the component stops it.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -109,6 +109,8 @@ public class iTween : MonoBehaviour
 		Value = PointAt(t);
 		if (t < 1f) return;
 		Destroy(this);
-		if (args["oncomplete"] is string message) gameObject.SendMessage(message);
+		if (args["oncomplete"] is string message)
+			foreach (Component c in gameObject.components.ToArray())
+				if (c is MonoBehaviour b && !b.destroyed) Host.Call(b, message, null);
 	}
 }

@@ -77,7 +77,7 @@ public class JobTests
 	public void TappingTheBalloonWithTheSpokenCountPopsItAndScores()
 	{
 		Play.Start("game");
-		Play.Run("set controller gameId 2", "send controller startGameButtonPressed");
+		Play.Run("set controller gameId 2", "set game2 speed 0.5", "send controller startGameButtonPressed");
 		game2 game = Play.Get<game2>("game2");
 		Assert.True(Play.WaitFor("sound: number " + game.numOfset, 5f));
 		scalingGame2 right = null;
@@ -89,6 +89,9 @@ public class JobTests
 		Assert.Equal("1", game.bubblePopedText.text);
 		Assert.True(Play.WaitFor("sound: you popped 1", 120f));
 		Assert.True(Play.WaitFor("sound: applause", 5f));
+		Play.Run("wait 3");
+		Assert.Single(Play.Output, "sound: you popped 1");
+		Assert.Single(Play.Output, "sound: applause");
 	}
 
 	[Fact]
@@ -116,6 +119,8 @@ public class JobTests
 	{
 		Play.Start("game");
 		Play.Run("set controller gameId 6", "send controller startGameButtonPressed", "wait 12.5");
+		// Taps away from the dots in quick succession: one hint replays, and the drag cuts it short.
+		Play.Run("down 1.5 0.9", "up", "wait 0.3", "down 1.5 0.9", "up", "wait 0.3", "down 1.5 0.9", "up", "wait 3.6");
 		Transform points = Play.Find("fish").transform.FindChild("points");
 		Vector3[] dots = Enumerable.Range(0, points.childCount).Select(i => points.GetChild(i).position).ToArray();
 		var strokes = new List<string> { Play.At("down", dots[0]) };

@@ -358,8 +358,10 @@ public class Game5 : MonoBehaviour
 												if (!finish) 
 												{
 														// Lifting the finger leaves the line at the last
-														// reached dot and schedules the glow hint again.
-														// Touching current cancels it.
+														// reached dot and schedules the glow hint again,
+														// in place of one still pending. Touching current
+														// cancels it.
+														CancelInvoke("ActivateTheGlow");
 														Invoke("ActivateTheGlow",4.5f);
 												}
 												run=false;
@@ -373,6 +375,7 @@ public class Game5 : MonoBehaviour
 						myLine.Draw3D ();
 			
 						if (!finish) {
+								CancelInvoke ("ActivateTheGlow");
 								Invoke ("ActivateTheGlow", 2.5f);
 
 						}

@@ -120,9 +120,7 @@ public class MakingLineMouse : MonoBehaviour {
 					
 					line.maxDrawIndex = lineIndex;
 					
-					if(useEndCap == true){
-						line.drawEnd = lineIndex;
-					}
+					line.drawEnd = lineIndex;
 					
 					
 					
@@ -145,9 +143,7 @@ public class MakingLineMouse : MonoBehaviour {
 					
 					line.maxDrawIndex = lastindex;
 					
-					if(useEndCap == true){
-						line.drawEnd = lastindex;
-					}
+					line.drawEnd = lastindex;
 					
 					
 					canDraw= false;

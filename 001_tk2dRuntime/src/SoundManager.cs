@@ -156,8 +156,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only num 4, 5 and 6 pick a clip; lifetime is taken from clips[num], so num must also be a
-	/// valid index into clips.
+	/// Only num 4, 5 and 6 pick a clip; the object lives as long as the clip picked.
 	/// </summary>
 	public void ArabicSignVoice(int num,float pitchValue)
 	{
@@ -177,7 +176,7 @@ public class SoundManager : MonoBehaviour {
 		source.volume = 1.0f;
 		source.pitch = pitchValue;
 		source.Play();
-		Destroy(go, clips[num].length);
+		Destroy(go, source.clip.length);
 	}
 	
 	

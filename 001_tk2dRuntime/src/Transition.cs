@@ -31,14 +31,15 @@ public class Transition : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Cancels a pending GoingBack so a disabled transition cannot start a game later, and parks it
-	/// off to the right at x 4.
+	/// Cancels a pending DolphinAnimation or GoingBack so a disabled transition cannot start a game
+	/// later, and parks it off to the right at x 4.
 	/// </summary>
 	void OnDisable()
 	{
 		
 		run = false;
 		second = false;
+		CancelInvoke("DolphinAnimation");
 		CancelInvoke("GoingBack");
 		transform.position = new Vector3( 4f,0f,-3);
 	}

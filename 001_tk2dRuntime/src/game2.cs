@@ -203,11 +203,10 @@ public class game2 : MonoBehaviour
                 if (textObj.transform.localPosition.y == 0f)
                 {
                     runAnimation = false;
+                    // Scheduled once, when the text has reached the centre.
+                    base.Invoke("scalingFunction", 1.5f);
                 }
             }
-            // Called every frame while runAnimation is true, so scalingFunction is scheduled many
-            // times over; each call restarts the scale tween and schedules endGameTwo again.
-            base.Invoke("scalingFunction", 1.5f);
         }
     }
 
@@ -426,8 +425,8 @@ public class game2 : MonoBehaviour
 
         controller.s_instance.HideHomeButton(false);
         bubblesObject.SetActive(false);
-        // endGameTwo is reached through both oncomplete and the 1.5 s Invoke; the CancelInvoke at
-        // its start drops pending copies from the repeated scheduling.
+        // iTween sends oncomplete to textObj itself, not to this object; the 1.5 s Invoke is what
+        // reaches endGameTwo.
         iTween.ScaleTo(textObj, iTween.Hash(new object[]
 		{
 			"x",
