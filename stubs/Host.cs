@@ -221,7 +221,7 @@ namespace UnityEngine
 			Call(b, "OnDisable", null);
 		}
 
-		static void Send(GameObject go, string method)
+		internal static void Send(GameObject go, string method)
 		{
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour b && !b.destroyed) Call(b, method, null);

@@ -109,8 +109,6 @@ public class iTween : MonoBehaviour
 		Value = PointAt(t);
 		if (t < 1f) return;
 		Destroy(this);
-		if (args["oncomplete"] is string message)
-			foreach (Component c in gameObject.components.ToArray())
-				if (c is MonoBehaviour b && !b.destroyed) Host.Call(b, message, null);
+		if (args["oncomplete"] is string message) Host.Send(gameObject, message);
 	}
 }
