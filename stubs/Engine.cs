@@ -171,11 +171,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value = null)
 		{
-			bool received = false;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour b && !b.destroyed)
-					received |= Host.Call(b, methodName, value);
-			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
+			if (!Host.Send(this, methodName, value)) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
 		internal void DestroyTree()

@@ -221,10 +221,13 @@ namespace UnityEngine
 			Call(b, "OnDisable", null);
 		}
 
-		internal static void Send(GameObject go, string method)
+		/// <summary>Calls the method on each script of the object; false when none has it.</summary>
+		internal static bool Send(GameObject go, string method, object value = null)
 		{
+			bool received = false;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour b && !b.destroyed) Call(b, method, null);
+				if (c is MonoBehaviour b && !b.destroyed) received |= Call(b, method, value);
+			return received;
 		}
 
 		/// <summary>Calls a method of the script by name, public or not, with no argument or one;
@@ -268,21 +271,10 @@ namespace UnityEngine
 			Camera camera = Camera.main;
 			if (camera == null) return null;
 			Vector3 world = camera.ScreenToWorldPoint(pointer);
-			GameObject best = null;
-			float nearest = float.MaxValue;
-			foreach (Collider2D c in Enabled<Collider2D>())
-				if (c.OverlapPoint(world) && c.transform.position.z < nearest)
-				{
-					nearest = c.transform.position.z;
-					best = c.gameObject;
-				}
-			foreach (RaycastHit hit in Physics.RaycastAll(camera.ScreenPointToRay(pointer)))
-				if (hit.point.z < nearest)
-				{
-					nearest = hit.point.z;
-					best = hit.collider.gameObject;
-				}
-			return best;
+			Collider2D flat = Physics2D.OverlapPoint(world);
+			float nearest = flat == null ? float.MaxValue : flat.transform.position.z;
+			if (Physics.Raycast(camera.ScreenPointToRay(pointer), out RaycastHit hit) && hit.point.z < nearest) return hit.collider.gameObject;
+			return flat == null ? null : flat.gameObject;
 		}
 	}
 }
