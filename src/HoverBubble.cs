@@ -1,13 +1,10 @@
 using System;
 using UnityEngine;
 [System.Serializable]
-public partial class HoverBubble : UnityEngine.MonoBehaviour
+public partial class HoverBubble : MonoBehaviour
 {
     public bool floatup;
     public float speed;
-    public HoverBubble():base()
-    {
-    }
     public virtual void Start()
     {
         floatup = false;
@@ -27,22 +24,16 @@ public partial class HoverBubble : UnityEngine.MonoBehaviour
     public virtual void floatingup()
     {
         // Moves 0.1 * speed units per second; with speed 10 that is 1 unit per second.
-        float num1 = transform.position.y + (0.1f * UnityEngine.Time.deltaTime * speed);
-        UnityEngine.Vector3 vector1 = transform.position;
-        float num2;
-        vector1.y = num2 = num1;
-        UnityEngine.Vector3 vector2;
-        transform.position = vector2 = vector1;
+        Vector3 position = transform.position;
+        position.y = transform.position.y + (0.1f * Time.deltaTime * speed);
+        transform.position = position;
         Invoke("floatupChangeValue", 2f);
     }
     public virtual void floatingdown()
     {
-        float num1 = transform.position.y - (0.1f * UnityEngine.Time.deltaTime * speed);
-        UnityEngine.Vector3 vector1 = transform.position;
-        float num2;
-        vector1.y = num2 = num1;
-        UnityEngine.Vector3 vector2;
-        transform.position = vector2 = vector1;
+        Vector3 position = transform.position;
+        position.y = transform.position.y - (0.1f * Time.deltaTime * speed);
+        transform.position = position;
         Invoke("floatupChangeValue", 2f);
     }
     public virtual void floatupChangeValue()

@@ -1,13 +1,13 @@
 using System;
 using UnityEngine;
 [System.Serializable]
-public partial class TimedObjectDestructor : UnityEngine.MonoBehaviour
+public partial class TimedObjectDestructor : MonoBehaviour
 {
     public float timeOut;
     public bool detachChildren;
-    public TimedObjectDestructor():base()
+    public TimedObjectDestructor()
     {
-        timeOut = (1f);
+        timeOut = 1f;
     }
     public virtual void Awake()
     {
@@ -21,7 +21,7 @@ public partial class TimedObjectDestructor : UnityEngine.MonoBehaviour
             // Released children survive the destroy below.
             transform.DetachChildren();
         }
-        UnityEngine.Object.DestroyObject(gameObject);
+        DestroyObject(gameObject);
     }
     public virtual void Main()
     {
