@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -101,18 +100,18 @@ public class game2 : MonoBehaviour
         bubblesObject.SetActive(false);
         bubblesObject.GetComponent<BubbleGenration>().isFaris = isFaris;
         // Target item count is 1 to 5, since Random.Range with ints excludes the upper bound.
-        numOfset =  UnityEngine.Random.Range(1, 6);
-        this.setBallonCount = 0;
+        numOfset =  Random.Range(1, 6);
+        setBallonCount = 0;
         ballonCount = 1;
-        this.count = 0;
+        count = 0;
         // Number of correct balloons to send, 4 to 7; the game ends only once numOfsetCount
         // reaches exactly this value.
-        this.requiredSet = UnityEngine.Random.Range(4, 8);
-        this.opt = 1;
+        requiredSet = Random.Range(4, 8);
+        opt = 1;
         numOfsetCount = 0;
         layer_z = -0.1f;
         bubblepoped = 0;
-        title.text = this.numOfset.ToString();
+        title.text = numOfset.ToString();
         bubblePopedText.text = bubblepoped.ToString();
         textObj.transform.localPosition = new Vector3(-0.8343816f, 0.8059172f, 0f);
         textObj.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
@@ -120,7 +119,7 @@ public class game2 : MonoBehaviour
         controller.s_instance.HideHomeButton(true);
         // Starts the intro chain: Voice1, then Voice2 speaks the target number, then init starts
         // spawning.
-        base.Invoke("Voice1", 1.5f);
+        Invoke("Voice1", 1.5f);
     }
 
     private void Voice1()
@@ -129,7 +128,7 @@ public class game2 : MonoBehaviour
         gameAudioSource.pitch = 1f;
         gameAudioSource.Play();
         // Waits for the clip to finish plus 0.2 s before speaking the number.
-        base.Invoke("Voice2", gameAudioClip[0].length + 0.2f);
+        Invoke("Voice2", gameAudioClip[0].length + 0.2f);
 
     }
 
@@ -148,33 +147,33 @@ public class game2 : MonoBehaviour
         }
         if (bubblesObject != null)
         {
-            this.bubblesObject.SetActive(false);
+            bubblesObject.SetActive(false);
         }
         bubbles.Stop();
         if (farisAnimation != null)
         {
-            this.farisAnimation.SetActive(false);
+            farisAnimation.SetActive(false);
         }
         if (noorAnimation != null)
         {
-            this.noorAnimation.SetActive(false);
+            noorAnimation.SetActive(false);
         }
         // Both lists must be emptied here, because intializeNumberList and finaltwoNumber only
         // append, so a later OnEnable would otherwise stack onto old values.
-        this.resetNumberList();
-        this.count = 0;
-        this.opt = 1;
+        resetNumberList();
+        count = 0;
+        opt = 1;
         // Cancels every pending Invoke and InvokeRepeating on this component so no voice or spawn
         // fires after the game is hidden.
-        base.CancelInvoke();
-        int childCount = base.transform.childCount;
+        CancelInvoke();
+        int childCount = transform.childCount;
         // Iterates backwards so the index stays valid while children are destroyed.
         for (int i = childCount - 1; i >= 0; i--)
         {
-            GameObject gameObject = base.transform.GetChild(i).gameObject;
-            if (gameObject.name == "ballon")
+            GameObject child = transform.GetChild(i).gameObject;
+            if (child.name == "ballon")
             {
-                Destroy(gameObject);
+                Destroy(child);
             }
         }
         if (textObj.GetComponent<iTween>() != null)
@@ -190,7 +189,7 @@ public class game2 : MonoBehaviour
         if (runFunctionAgain)
         {
             runFunctionAgain = false;
-            this.resetNumberList();
+            resetNumberList();
             init();
         }
         if (runAnimation)
@@ -204,7 +203,7 @@ public class game2 : MonoBehaviour
                 {
                     runAnimation = false;
                     // Scheduled once, when the text has reached the centre.
-                    base.Invoke("scalingFunction", 1.5f);
+                    Invoke("scalingFunction", 1.5f);
                 }
             }
         }
@@ -212,18 +211,18 @@ public class game2 : MonoBehaviour
 
     private void init()
     {
-        this.intializeNumberList(this.numOfset);
+        intializeNumberList(numOfset);
         // opt odd draws 2 distractor counts (one balloon in the set is correct), opt even draws 3
         // (the whole set is distractors).
-        this.finaltwoNumber(this.opt % 2);
+        finaltwoNumber(opt % 2);
         // Position 1 or 2 within the set of three holds the correct balloon; position 3 never
         // does.
-        this.targetballon = UnityEngine.Random.Range(1, 3);
-        this.imageNumberCount = 0;
+        targetballon = Random.Range(1, 3);
+        imageNumberCount = 0;
         // Three item pictures for the three balloons of this set, taken from images indices 0 to
         // 10.
-        this.imageNumbers = MathX.GenrateTheRandomList(0, 11, 3);
-        base.Invoke("run", 0.5f);
+        imageNumbers = MathX.GenrateTheRandomList(0, 11, 3);
+        Invoke("run", 0.5f);
     }
 
     private void intializeNumberList(int notincludedNum)
@@ -233,7 +232,7 @@ public class game2 : MonoBehaviour
         {
             if (i != notincludedNum)
             {
-                this.num.Add(i);
+                num.Add(i);
             }
         }
     }
@@ -252,133 +251,132 @@ public class game2 : MonoBehaviour
         // pool always covers the at most 3 draws.
         for (int i = 0; i < reqNum; i++)
         {
-            int index =  UnityEngine.Random.Range(0, this.num.Count);
-            this.finalTwonum.Add(this.num[index]);
-            this.num.RemoveAt(index);
+            int index =  Random.Range(0, num.Count);
+            finalTwonum.Add(num[index]);
+            num.RemoveAt(index);
         }
-        this.finalTwonum.Sort();
+        finalTwonum.Sort();
     }
 
     private void resetNumberList()
     {
-        this.finalTwonum.Clear();
-        this.num.Clear();
+        finalTwonum.Clear();
+        num.Clear();
     }
 
     private void run()
     {
         // First balloon after intervalBetweenEachSet (1 s at start, 0.1 s for later sets), then
         // one every m_eachBallonInterval.
-        base.InvokeRepeating("intializationFunction", this.intervalBetweenEachSet, this.m_eachBallonInterval);
+        InvokeRepeating("intializationFunction", intervalBetweenEachSet, m_eachBallonInterval);
     }
 
     private void intializationFunction()
     {
-        this.count++;
+        count++;
         // Calls 1 to 3 make a balloon; the fourth call closes the set.
-        if (this.count < 4)
+        if (count < 4)
         {
-            GameObject gameObject;
-            GameObject gameObject2;
+            GameObject ballonObj;
+            GameObject setObj;
             // Only odd sets contain a correct balloon, so every other set is all distractors.
-            if (this.opt % 2 == 1 && this.count == this.targetballon)
+            if (opt % 2 == 1 && count == targetballon)
             {
-                gameObject = this.ballonMaking(1);
-                gameObject2 = this.setMaking(1);
-                this.numOfsetCount++;
+                ballonObj = ballonMaking(1);
+                setObj = setMaking(1);
+                numOfsetCount++;
             }
             else
             {
-                gameObject = this.ballonMaking(0);
-                gameObject2 = this.setMaking(0);
+                ballonObj = ballonMaking(0);
+                setObj = setMaking(0);
             }
             // Item group is parented to the inner "ballon" child so it moves and is destroyed with
             // the tapped sprite.
-            gameObject2.transform.parent = gameObject.transform.FindChild("ballon").transform;
-            gameObject2.transform.localPosition = new Vector3(0.02568482f, 0.01290965f, -0.2f);
-            gameObject2.transform.localScale = new Vector3(0.55f, 0.555f, 1f);
-            this.imageNumberCount++;
+            setObj.transform.parent = ballonObj.transform.FindChild("ballon");
+            setObj.transform.localPosition = new Vector3(0.02568482f, 0.01290965f, -0.2f);
+            setObj.transform.localScale = new Vector3(0.55f, 0.555f, 1f);
+            imageNumberCount++;
         }
-        else if (this.numOfsetCount != this.requiredSet)
+        else if (numOfsetCount != requiredSet)
         {
-            base.CancelInvoke();
-            this.count = 0;
-            this.opt++;
-            this.runFunctionAgain = true;
-            this.setBallonCount = 0;
+            CancelInvoke();
+            count = 0;
+            opt++;
+            runFunctionAgain = true;
+            setBallonCount = 0;
             // Later sets follow the previous one almost at once.
             intervalBetweenEachSet = 0.1f;
         }
         else
         {
-            base.CancelInvoke();
-            base.Invoke("textAnimationRun", 4f);
+            CancelInvoke();
+            Invoke("textAnimationRun", 4f);
 
         }
     }
 
     private GameObject ballonMaking(int i)
     {
-        GameObject gameObject = Instantiate(this.prefebList[0]) as GameObject;
+        GameObject ballonObj = Instantiate(prefebList[0]) as GameObject;
         // Alternates between two spawn spots; scalingGame2.OnEnable reads ballonCount to pick its
         // matching move target, which works because Instantiate runs OnEnable before the increment
         // below.
         if (ballonCount % 2 == 1)
         {
-            gameObject.transform.localPosition = new Vector3(1.129685f, -0.6654354f, this.layer_z);
+            ballonObj.transform.localPosition = new Vector3(1.129685f, -0.6654354f, layer_z);
         }
         else
         {
-            gameObject.transform.localPosition = new Vector3(1.32f, -0.8188497f, this.layer_z);
+            ballonObj.transform.localPosition = new Vector3(1.32f, -0.8188497f, layer_z);
         }
         ballonCount++;
-        gameObject.transform.parent = base.gameObject.transform;
-        gameObject.transform.parent = base.gameObject.transform;
-        gameObject.transform.gameObject.name = "ballon";
+        ballonObj.transform.parent = transform;
+        ballonObj.name = "ballon";
         // Length - 1 as exclusive bound means the last point is never chosen; Y1 only supplies the
         // length, while ballonPointsY and ballonPointsX must be at least as long.
-        int num = UnityEngine.Random.Range(0, this.ballonPointsY1.Length - 1);
-        gameObject.GetComponent<scalingGame2>().y = this.ballonPointsY[num];
-        gameObject.GetComponent<scalingGame2>().x2 = this.ballonPointsX[num];
-        gameObject.GetComponent<scalingGame2>().interval = 0.5f;
-        gameObject.GetComponent<scalingGame2>().scalingfac = 2f;
-        gameObject.GetComponent<scalingGame2>().animationfinishTime = UnityEngine.Random.Range(8f, 10f);
-        gameObject.transform.FindChild("ballon").gameObject.GetComponent<tapObject>().target = base.gameObject;
-        gameObject.transform.FindChild("ballon").GetComponent<SpriteRenderer>().sprite = this.ballonList[ballonIndex % 3];
+        int num = Random.Range(0, ballonPointsY1.Length - 1);
+        ballonObj.GetComponent<scalingGame2>().y = ballonPointsY[num];
+        ballonObj.GetComponent<scalingGame2>().x2 = ballonPointsX[num];
+        ballonObj.GetComponent<scalingGame2>().interval = 0.5f;
+        ballonObj.GetComponent<scalingGame2>().scalingfac = 2f;
+        ballonObj.GetComponent<scalingGame2>().animationfinishTime = Random.Range(8f, 10f);
+        ballonObj.transform.FindChild("ballon").GetComponent<tapObject>().target = gameObject;
+        ballonObj.transform.FindChild("ballon").GetComponent<SpriteRenderer>().sprite = ballonList[ballonIndex % 3];
         ballonIndex++;
         if (i == 1)
         {
-            gameObject.GetComponent<scalingGame2>().rightOne = true;
+            ballonObj.GetComponent<scalingGame2>().rightOne = true;
         }
         else
         {
-            gameObject.GetComponent<scalingGame2>().rightOne = false;
+            ballonObj.GetComponent<scalingGame2>().rightOne = false;
         }
         // Each new balloon sits 0.1 closer to the camera, so later ones draw on top.
-        this.layer_z -= 0.1f;
-        return gameObject;
+        layer_z -= 0.1f;
+        return ballonObj;
     }
 
     private GameObject setMaking(int i)
     {
-        GameObject gameObject;
+        GameObject setObj;
         if (i != 1)
         {
             // Distractor prefab index equals its item count, so prefebList[1..6] must hold groups
             // of 1 to 6 items; setBallonCount walks finalTwonum in its sorted order.
-            gameObject = (Instantiate(this.prefebList[this.finalTwonum[this.setBallonCount]]) as GameObject);
-            this.setBallonCount++;
+            setObj = Instantiate(prefebList[finalTwonum[setBallonCount]]) as GameObject;
+            setBallonCount++;
         }
         else
         {
             // Correct balloon uses the prefab with exactly numOfset items.
-            gameObject = (Instantiate(this.prefebList[this.numOfset]) as GameObject);
+            setObj = Instantiate(prefebList[numOfset]) as GameObject;
         }
         // imageNumberCount runs 0 to 2 within a set and is reset in init, matching the three
         // entries of imageNumbers.
-        gameObject.GetComponent<spriteFilling>().img = this.images[this.imageNumbers[this.imageNumberCount]];
-        gameObject.GetComponent<spriteFilling>().setImages();
-        return gameObject;
+        setObj.GetComponent<spriteFilling>().img = images[imageNumbers[imageNumberCount]];
+        setObj.GetComponent<spriteFilling>().setImages();
+        return setObj;
 
     }
 
@@ -391,20 +389,12 @@ public class game2 : MonoBehaviour
         if (!go.transform.parent.GetComponent<scalingGame2>().rightOne)
         {
             // A wrong pick only pulses the balloon and does not change the score.
-            iTween.ScaleFrom(go.transform.parent.gameObject, iTween.Hash(new object[]
-			{
-				"x",
-				1.35f,
-				"y",
-				1.35,
-				"time",
-				0.5f
-			}));
+            iTween.ScaleFrom(go.transform.parent.gameObject, iTween.Hash("x", 1.35f, "y", 1.35, "time", 0.5f));
             SoundManager.m_instance.BubbleWrong();
         }
         else
         {
-            controller.s_instance.RunBubblePop(go.transform.parent.transform.localPosition);
+            controller.s_instance.RunBubblePop(go.transform.parent.localPosition);
             SoundManager.m_instance.BubbleRight();
             SoundManager.m_instance.RightAudioClip(4);
             Destroy(go.transform.parent.gameObject);
@@ -417,7 +407,7 @@ public class game2 : MonoBehaviour
     public void textAnimationRun()
     {
         runAnimation = true;
-        base.CancelInvoke();
+        CancelInvoke();
     }
 
     public void scalingFunction()
@@ -427,17 +417,7 @@ public class game2 : MonoBehaviour
         bubblesObject.SetActive(false);
         // iTween sends oncomplete to textObj itself, not to this object; the 1.5 s Invoke is what
         // reaches endGameTwo.
-        iTween.ScaleTo(textObj, iTween.Hash(new object[]
-		{
-			"x",
-			0.3f,
-			"y",
-			0.3f,
-			"time",
-			2f,
-			"oncomplete",
-			"endGameTwo"
-		}));
+        iTween.ScaleTo(textObj, iTween.Hash("x", 0.3f, "y", 0.3f, "time", 2f, "oncomplete", "endGameTwo"));
         Invoke("endGameTwo",1.5f);
     }
     public void endGameTwo()
@@ -451,7 +431,7 @@ public class game2 : MonoBehaviour
             gameAudioSource.clip = aClip[bubblepoped - 1];
             gameAudioSource.pitch = 1f;
             gameAudioSource.Play();
-            base.Invoke("endGame4", aClip[bubblepoped - 1].length + 0.5f);
+            Invoke("endGame4", aClip[bubblepoped - 1].length + 0.5f);
         }
         else
         {
@@ -462,19 +442,19 @@ public class game2 : MonoBehaviour
     private void endGame2()
     {
         gameAudioSource.Stop();
-        base.CancelInvoke("endGame2");
-        SoundManager.m_instance.ArabicNumberVoice(this.bubblepoped, 1f);
-        base.Invoke("endGame4", 2f);
+        CancelInvoke("endGame2");
+        SoundManager.m_instance.ArabicNumberVoice(bubblepoped, 1f);
+        Invoke("endGame4", 2f);
     }
 
     private void endGame3()
     {
-        base.CancelInvoke("endGame3");
+        CancelInvoke("endGame3");
         gameAudioSource.Stop();
         gameAudioSource.clip = gameAudioClip[2];
         gameAudioSource.pitch = 1.4f;
         gameAudioSource.Play();
-        base.Invoke("endGame4", gameAudioClip[2].length);
+        Invoke("endGame4", gameAudioClip[2].length);
     }
 
     private void endGame4()
