@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Tutorial : MonoBehaviour
 {
-    private delegate Sprite MyDelegate(int num);
+    private delegate Sprite SpriteDelegate(int num);
 
     private delegate void SoundDelegate(int num, float pitch);
 
@@ -35,9 +34,9 @@ public class Tutorial : MonoBehaviour
 
     public float pitch;
 
-    private Tutorial.MyDelegate myDelegate;
+    private SpriteDelegate spriteDelegate;
 
-    private Tutorial.SoundDelegate soundDelegate;
+    private SoundDelegate soundDelegate;
 
     private void OnEnable()
     {
@@ -46,38 +45,38 @@ public class Tutorial : MonoBehaviour
         controller.s_instance.ChangeBackGround("sand");
         if (PlayerPrefs.GetInt("GameFormat") == 0)
         {
-            this.myDelegate = new Tutorial.MyDelegate(controller.s_instance.GetEnglishNumber);
-            this.soundDelegate = new Tutorial.SoundDelegate(SoundManager.m_instance.ArabicNumberVoice);
+            this.spriteDelegate = controller.s_instance.GetEnglishNumber;
+            this.soundDelegate = SoundManager.m_instance.ArabicNumberVoice;
             this.pitch = 1f;
         }
         else
         {
-            this.myDelegate = new Tutorial.MyDelegate(controller.s_instance.GetIndianNumber);
-            this.soundDelegate = new Tutorial.SoundDelegate(SoundManager.m_instance.ArabicNumberVoice);
+            this.spriteDelegate = controller.s_instance.GetIndianNumber;
+            this.soundDelegate = SoundManager.m_instance.ArabicNumberVoice;
             this.pitch = 1f;
         }
-        this.number = base.gameObject.transform.FindChild("Number").gameObject;
+        this.number = transform.FindChild("Number").gameObject;
         this.number.SetActive(false);
         this.fishNo = 0;
         this.no = 0;
         // Tutorial starts at 1; prefeb and Fishes are indexed by this number.
         this.TotalNumber = 1;
-        base.Invoke("ChangeNumber", 1f);
+        Invoke("ChangeNumber", 1f);
     }
 
     private void OnDisable()
     {
         // Two children means the number sprite plus an "object" group, so a group is present to
         // remove.
-        if (base.gameObject.transform.childCount == 2)
+        if (transform.childCount == 2)
         {
-            UnityEngine.Object.Destroy(base.gameObject.transform.FindChild("object").gameObject);
+            Destroy(transform.FindChild("object").gameObject);
         }
         this.fishNo = 0;
         this.no = 0;
-        base.CancelInvoke("ChangeNumber");
-        base.CancelInvoke("image");
-        base.CancelInvoke("ChangeFish1");
+        CancelInvoke("ChangeNumber");
+        CancelInvoke("image");
+        CancelInvoke("ChangeFish1");
         if (this.backButton != null)
         {
             this.backButton.SetActive(false);
@@ -91,7 +90,7 @@ public class Tutorial : MonoBehaviour
 
     private void NextButtonPressed()
     {
-        base.CancelInvoke("ChangeFish1");
+        CancelInvoke("ChangeFish1");
         this.TotalNumber++;
         // 10 is the last number; going past it only hides the next button.
         if (this.TotalNumber != 11)
@@ -106,7 +105,7 @@ public class Tutorial : MonoBehaviour
 
     private void backButtonPressed()
     {
-        base.CancelInvoke("ChangeFish1");
+        CancelInvoke("ChangeFish1");
         this.TotalNumber--;
         if (this.TotalNumber != 0)
         {
@@ -128,25 +127,25 @@ public class Tutorial : MonoBehaviour
     {
         this.nextButton.SetActive(false);
         this.backButton.SetActive(false);
-        base.CancelInvoke("ChangeNumber");
-        if (base.gameObject.transform.childCount == 2)
+        CancelInvoke("ChangeNumber");
+        if (transform.childCount == 2)
         {
-            UnityEngine.Object.Destroy(base.gameObject.transform.FindChild("object").gameObject);
+            Destroy(transform.FindChild("object").gameObject);
         }
         this.number.SetActive(false);
         // The number sprite's name must parse as an int; image() speaks that value and ChangeFish1
         // stops when fno matches it.
-        this.number.GetComponent<SpriteRenderer>().sprite = this.myDelegate.Invoke(this.TotalNumber);
+        this.number.GetComponent<SpriteRenderer>().sprite = this.spriteDelegate(this.TotalNumber);
         Color color = this.number.GetComponent<SpriteRenderer>().color;
         color.a = 0f;
         this.number.GetComponent<SpriteRenderer>().color = color;
-        base.Invoke("image", 0.25f);
+        Invoke("image", 0.25f);
     }
 
     private void image()
     {
         this.number.SetActive(true);
-        this.soundDelegate.Invoke(int.Parse(this.number.GetComponent<SpriteRenderer>().sprite.name), this.pitch);
+        this.soundDelegate(int.Parse(this.number.GetComponent<SpriteRenderer>().sprite.name), this.pitch);
         this.ChangeFish();
         this.fno = 1;
         // Never true from the shown callers, since 0 takes the tutorial-exit path in
@@ -154,41 +153,41 @@ public class Tutorial : MonoBehaviour
         if (this.TotalNumber == 0)
         {
             this.TotalNumber++;
-            base.Invoke("ChangeNumber", 1f);
+            Invoke("ChangeNumber", 1f);
         }
         else
         {
             // Reveals one object every 0.8 s after a 2.25 s pause.
-            base.InvokeRepeating("ChangeFish1", 2.25f, 0.8f);
+            InvokeRepeating("ChangeFish1", 2.25f, 0.8f);
         }
     }
 
     private void ChangeFish()
     {
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.prefeb[this.TotalNumber]) as GameObject;
-        gameObject.transform.parent = base.gameObject.transform;
+        GameObject objectGroup = Instantiate(this.prefeb[this.TotalNumber]) as GameObject;
+        objectGroup.transform.parent = transform;
         this.fishNo++;
         // The increment is overwritten; the object sprite always follows TotalNumber.
         this.fishNo = this.TotalNumber;
-        int childCount = gameObject.transform.childCount;
+        int childCount = objectGroup.transform.childCount;
         // Children are named "1" to childCount and start hidden so ChangeFish1 can reveal them one
         // by one.
         for (int i = 1; i <= childCount; i++)
         {
-            gameObject.transform.FindChild(i.ToString()).GetComponent<SpriteRenderer>().sprite = controller.s_instance.Fishes[this.fishNo];
-            gameObject.transform.FindChild(i.ToString()).gameObject.SetActive(false);
+            objectGroup.transform.FindChild(i.ToString()).GetComponent<SpriteRenderer>().sprite = controller.s_instance.Fishes[this.fishNo];
+            objectGroup.transform.FindChild(i.ToString()).gameObject.SetActive(false);
         }
-        gameObject.name = "object";
+        objectGroup.name = "object";
     }
 
     private void ChangeFish1()
     {
         Debug.Log("Function name = ChangeFish1");
-        this.objs = base.gameObject.transform.FindChild("object").gameObject;
+        this.objs = transform.FindChild("object").gameObject;
         this.objs.transform.localPosition = new Vector3(0, 0.14f, 0);
         this.objs.transform.FindChild(this.fno.ToString()).gameObject.SetActive(true);
         SoundManager.m_instance.ObjectsAppeared(1, 1f);
-        this.soundDelegate.Invoke(this.fno, this.pitch);
+        this.soundDelegate(this.fno, this.pitch);
         // Next appears with the first object, so the child can skip ahead before counting ends;
         // not shown for 10, the last number.
         if (this.fno == 1 && this.TotalNumber != 10)
@@ -203,7 +202,7 @@ public class Tutorial : MonoBehaviour
         // Stops once the count spoken equals the number shown, e.g. at fno 4 for the number 4.
         if (this.number.GetComponent<SpriteRenderer>().sprite.name == this.fno.ToString())
         {
-            base.CancelInvoke("ChangeFish1");
+            CancelInvoke("ChangeFish1");
         }
         this.fno++;
     }
