@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -24,28 +23,18 @@ public class scaling : MonoBehaviour
     private void OnEnable()
     {
         this.number.text = this.num.ToString();
-        iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			this.scalingfac,
-			"y",
-			this.scalingfac,
-			"time",
-			this.interval,
-			"oncomplete",
-			"move"
-		}));
+        iTween.ScaleTo(gameObject, iTween.Hash("x", this.scalingfac, "y", this.scalingfac, "time", this.interval, "oncomplete", "move"));
     }
 
     private void OnDisable()
     {
         // Zero scale lets the ScaleTo in OnEnable grow it from nothing next time.
-        base.gameObject.transform.localPosition = new Vector3(1.35f, -0.6f, base.gameObject.transform.localPosition.z);
-        base.gameObject.transform.localScale = Vector3.zero;
+        transform.localPosition = new Vector3(1.35f, -0.6f, transform.localPosition.z);
+        transform.localScale = Vector3.zero;
         // Removes a leftover tween so it cannot keep moving the reset object.
-        if (base.gameObject.GetComponent<iTween>() != null)
+        if (gameObject.GetComponent<iTween>() != null)
         {
-            UnityEngine.Object.Destroy(base.gameObject.GetComponent<iTween>());
+            Destroy(gameObject.GetComponent<iTween>());
         }
     }
 
@@ -53,8 +42,8 @@ public class scaling : MonoBehaviour
     {
         Vector3[] path = new Vector3[]
         {
-            new Vector3(0.094f, this.y, base.gameObject.transform.position.z),
-            new Vector3(this.x, this.y, base.gameObject.transform.position.z)};
+            new Vector3(0.094f, this.y, transform.position.z),
+            new Vector3(this.x, this.y, transform.position.z)};
 
         iTween.MoveTo(this.gameObject, iTween.Hash("path", path,
                                                 "movetopath", true,

@@ -27,59 +27,33 @@ public class scalingGame2 : MonoBehaviour
     private void Update()
     {
         // Removes the balloon once it has drifted off the left edge.
-        if (base.gameObject.transform.localPosition.x < -2.24f)
+        if (transform.localPosition.x < -2.24f)
         {
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 
     private void OnEnable()
     {
         // Tapping is off during the grow-in tween and comes back on in Move.
-        base.gameObject.transform.FindChild("ballon").GetComponent<Collider2D>().enabled = false;
-        iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			scalingfac,
-			"y",
-			scalingfac,
-			"time",
-			interval,
-			"oncomplete",
-			"Move"
-		}));
+        transform.FindChild("ballon").GetComponent<Collider2D>().enabled = false;
+        iTween.ScaleTo(gameObject, iTween.Hash("x", scalingfac, "y", scalingfac, "time", interval, "oncomplete", "Move"));
         // Must match the parity game2.ballonMaking used for the spawn spot; game2 increments
         // ballonCount only after Instantiate has run this.
         if (game2.ballonCount % 2 == 1)
         {
-            iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			1.03,
-			"y",
-			-0.41,
-			"time",
-			interval
-		}));
+            iTween.MoveTo(gameObject, iTween.Hash("x", 1.03, "y", -0.41, "time", interval));
         }
         else
         {
-            iTween.MoveTo(base.gameObject, iTween.Hash(new object[]
-		    {
-			    "x",
-			    1.48,
-			    "y",
-			    -0.45,
-			    "time",
-			    interval
-		    }));
+            iTween.MoveTo(gameObject, iTween.Hash("x", 1.48, "y", -0.45, "time", interval));
         }
     }
 
     private void Move()
     {
-        base.gameObject.GetComponent<SineMovement>().enabled = true;
-        base.gameObject.transform.FindChild("ballon").GetComponent<Collider2D>().enabled = true;
+        gameObject.GetComponent<SineMovement>().enabled = true;
+        transform.FindChild("ballon").GetComponent<Collider2D>().enabled = true;
 
         // Passes through (x2, y) first, then (x, y), over animationfinishTime seconds in local
         // space.

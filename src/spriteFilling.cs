@@ -12,7 +12,7 @@ public class spriteFilling : MonoBehaviour
     /// </summary>
     public void setImages()
     {
-        this.childerenSprite = base.gameObject.GetComponentsInChildren<SpriteRenderer>();
+        this.childerenSprite = gameObject.GetComponentsInChildren<SpriteRenderer>();
         for (int i = 0; i < this.childerenSprite.Length; i++)
         {
             this.childerenSprite[i].sprite = this.img;
