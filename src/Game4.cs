@@ -535,17 +535,17 @@ public class Game4 : MonoBehaviour {
 	}
 	
 	
-	Sprite ChangingSprite(int num1)
+	Sprite ChangingSprite(int num)
 	{
 		if(isArabic)
 		{
 			// In this mode the number is used directly as an index into imageArray, so the array
 			// needs entries for 0-10.
-			return imageArray[num1];
+			return imageArray[num];
 		}
 		else
 		{
-			return controller.s_instance.GetIndianNumber(num1);
+			return controller.s_instance.GetIndianNumber(num);
 		}
 	}
 	

@@ -65,7 +65,7 @@ public class Game5 : MonoBehaviour
 	private SoundDelegate soundDelegate;
 
 	public string start ="1";
-	private int pp;
+	private int pointIndex;
 
 	private void OnEnable(){
 		// A GameFormat of 0 selects Arabic digits, and any other stored value selects Indian
@@ -188,7 +188,7 @@ public class Game5 : MonoBehaviour
 			text.SetActive (false);		
 		}
 		CancelInvoke ();
-		pp = 0;
+		pointIndex = 0;
 		StopAllCoroutines ();
 		HideCircleWithBoundry ();
 		targetToSketch.SetActive (false);
@@ -206,19 +206,19 @@ public class Game5 : MonoBehaviour
 	
 	void AnimationOnComplete()
 	{
-		// pp walks only the real dots, 0 to Length-2, and skips the repeated closing point.
-		if (pp != arrayOfPoints.Length - 1) {
+		// pointIndex walks only the real dots, 0 to Length-2, and skips the repeated closing point.
+		if (pointIndex != arrayOfPoints.Length - 1) {
 						if (runFirstTime) {
-								arrayOfPoints [pp].SetActive (true);
+								arrayOfPoints [pointIndex].SetActive (true);
 								SoundManager.m_instance.SignVoice (10, 1f);
 						} else {
 								// On passes after the first, the dots are already visible, so only
 								// their numbers pulse.
-								iTween.ScaleFrom (arrayOfPoints [pp].transform.FindChild ("Number").gameObject, iTween.Hash ("x", ScalingFactor, "y", ScalingFactor, "time", 1.5f));
+								iTween.ScaleFrom (arrayOfPoints [pointIndex].transform.FindChild ("Number").gameObject, iTween.Hash ("x", ScalingFactor, "y", ScalingFactor, "time", 1.5f));
 								numV++;
 								
 						}
-						pp++;
+						pointIndex++;
 				} else {
 						CancelInvoke ("AnimationOnComplete");
 
@@ -494,7 +494,7 @@ public class Game5 : MonoBehaviour
 						myLine.Draw3D();
 						
 						
-						pp=0;
+						pointIndex=0;
 
 
 						
@@ -551,7 +551,7 @@ public class Game5 : MonoBehaviour
 		StartCoroutine(colorSplashTog(aplhaDuration,targetToSketch.transform.FindChild("pic").GetComponent<SpriteRenderer>()));
 
 
-		pp = 0;
+		pointIndex = 0;
 		HideCircleAfterCompletion ();
 
 		Invoke ("GameFinish",4f);
@@ -617,14 +617,14 @@ public class Game5 : MonoBehaviour
 	{
 		CancelInvoke ("HideCircleAfterCompletion");
 		// This removes the highlight rings from every real dot and hides the star on the last one.
-		while (pp != arrayOfPoints.Length-1) {
-						arrayOfPoints [pp].transform.FindChild ("circleWithBoder").gameObject.SetActive (false);
+		while (pointIndex != arrayOfPoints.Length-1) {
+						arrayOfPoints [pointIndex].transform.FindChild ("circleWithBoder").gameObject.SetActive (false);
 
-						if (pp == arrayOfPoints.Length - 2) {
-								arrayOfPoints [pp].transform.FindChild ("Star").gameObject.SetActive (false);
+						if (pointIndex == arrayOfPoints.Length - 2) {
+								arrayOfPoints [pointIndex].transform.FindChild ("Star").gameObject.SetActive (false);
 						} 
 
-						pp++;
+						pointIndex++;
 				}
 		CancelInvoke ("HideCircleAfterCompletion");
 			}
