@@ -223,7 +223,7 @@ public class Game4 : MonoBehaviour {
 			
 			numberObj.GetComponent<SpriteRenderer>().sprite= ChangingSprite(numberToDisplay);
 			numberObj.transform.parent = numberParent;
-			numberObj.transform.localPosition = new Vector3((float)pos*xFactorOfNumber+numberPosition.x,numberPosition.y,0.0f);
+			numberObj.transform.localPosition = new Vector3(pos*xFactorOfNumber+numberPosition.x,numberPosition.y,0.0f);
 			numberObj.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
 			// Only the visible numbers are kept here so that ColliderActivate can toggle their
 			// BoxColliders while a turtle is being dragged.
@@ -235,7 +235,7 @@ public class Game4 : MonoBehaviour {
 			numberObj = GameObject.Instantiate(answerBoxPrefeb) as GameObject;
 			numberObj.name="AnswerBox" + pos.ToString();
 			numberObj.transform.parent = boxParent;
-			numberObj.transform.localPosition = new Vector3((float)pos*xFactorOfBox+boxPosition.x,boxPosition.y,0.0f);
+			numberObj.transform.localPosition = new Vector3(pos*xFactorOfBox+boxPosition.x,boxPosition.y,0.0f);
 		}
 		
 		activeGameObjects.Add(numberObj);	

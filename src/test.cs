@@ -124,7 +124,7 @@ public class test: MonoBehaviour
         {
             for (int ix = 0; ix < width; ix++)
             {
-                Vector2 pointInTexture = (new Vector2((float)ix, (float)iy) + texCenter);
+                Vector2 pointInTexture = (new Vector2(ix, iy) + texCenter);
                 // Distances are measured from pixel centres, hence the half-pixel offset.
                 Vector2 pointInTextureWithOffset = pointInTexture + new Vector2(0.5f, 0.5f);
                 float distToLineSqr = (pointInTextureWithOffset - NearestPointStrict(from, to, pointInTextureWithOffset)).sqrMagnitude;
