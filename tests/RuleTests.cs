@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: game order, the purchase gate, the games' checks.</summary>
+/// <summary>The rules the games rest on: game order, the purchase gate, the games' checks.</summary>
 public class RuleTests
 {
 	static int BlockOf(int gameId) { return new[] { 1, 1, 2, 3, 3, 3, 4, 5, 5, 5 }[gameId]; }

@@ -4,8 +4,8 @@ using UnityEngine;
 using Vectrosity;
 using Xunit;
 
-/// <summary>One test for each job in the plan, run from the example's scenes.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, run from the example's scenes.</summary>
+public class FeatureTests
 {
 	static List<string> Active(params string[] names)
 	{
