@@ -25,14 +25,14 @@ public partial class HoverBubble : MonoBehaviour
     {
         // Moves 0.1 * speed units per second; with speed 10 that is 1 unit per second.
         Vector3 position = transform.position;
-        position.y = transform.position.y + (0.1f * Time.deltaTime * speed);
+        position.y += 0.1f * Time.deltaTime * speed;
         transform.position = position;
         Invoke("floatupChangeValue", 2f);
     }
     public virtual void floatingdown()
     {
         Vector3 position = transform.position;
-        position.y = transform.position.y - (0.1f * Time.deltaTime * speed);
+        position.y -= 0.1f * Time.deltaTime * speed;
         transform.position = position;
         Invoke("floatupChangeValue", 2f);
     }
